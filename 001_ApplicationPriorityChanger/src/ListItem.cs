@@ -1,0 +1,89 @@
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+
+namespace ApplicationPriorityChanger
+{
+    /// <summary>
+    /// ListViewItemの設定用クラス
+    /// </summary>
+    public class ListItem
+    {
+        /// <summary>
+        /// One item is reused for every row and a clone is returned, so rows handed out never share
+        /// state with later calls.
+        /// </summary>
+        private ListViewItem itemx = null;
+
+        /// <summary>
+        /// ListViewItemのサブアイテム番号
+        /// </summary>
+        public enum ProcessPriorityListIndex
+        {
+            /// <summary>
+            /// チェック有無
+            /// </summary>
+            Check = 0,
+            /// <summary>
+            /// プロセス名
+            /// </summary>
+            ProcessName = 1,
+            /// <summary>
+            /// プロセス優先度
+            /// </summary>
+            ProcessPriority = 2,
+            /// <summary>
+            /// プロセスアフィニティ
+            /// </summary>
+            ProcessAffinity = 3,
+            /// <summary>
+            /// 優先度監視間隔
+            /// </summary>
+            WaitTime = 4,
+            /// <summary>
+            /// プロセス優先度変更回数
+            /// </summary>
+            ChangedCount = 5,
+            /// <summary>
+            /// ファイルパス
+            /// </summary>
+            FilePath = 6,
+            /// <summary>
+            /// ファイル名
+            /// </summary>
+            FileName = 7
+        }
+
+        /// <summary>
+        /// ListViewItemのアイテム作成
+        /// </summary>
+        /// <returns>ListViewItem</returns>
+        public ListViewItem CreateProcessPriorityListItem(bool check, string pName, ProcessPriorityClass pPriority, string pAffinitys, int waitTime)
+        {
+            // Clearing subitems also removes the item's own text slot, so the empty text below
+            // recreates index 0 for the Check column.
+            this.itemx.SubItems.Clear();	//サブアイテムをクリア
+            this.itemx.Checked = check;	    //チェックボックスを設定
+            this.itemx.Text = "";	        //テキストを設定
+
+            this.itemx.SubItems.Add(pName);	//サブアイテムを追加
+            this.itemx.SubItems.Add(PriorityInfo.PriorityClassToStr( pPriority));	//サブアイテムを追加
+            this.itemx.SubItems.Add(pAffinitys);	//サブアイテムを追加
+            this.itemx.SubItems.Add(waitTime.ToString());	//サブアイテムを追加
+            // Placeholder for the change count column; FilePath and FileName slots are not added
+            // here, so rows built this way hold indexes 0 to 5 only.
+            this.itemx.SubItems.Add("");	//サブアイテムを追加
+
+            return (ListViewItem)(this.itemx.Clone());
+        }
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public ListItem()
+        {
+            this.itemx = new ListViewItem();
+        }
+    }
+}

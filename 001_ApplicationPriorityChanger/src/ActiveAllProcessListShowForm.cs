@@ -184,7 +184,7 @@ namespace ApplicationPriorityChanger {
                             if(!checkPriorityClass) { item.BackColor = System.Drawing.Color.Silver; }
                         }
                         //リスト追加
-                        this.addItemList.Add((ListViewItem)item.Clone());
+                        this.addItemList.Add(ListItem.Copy(item));
                         // Clears the subitems so the next row starts from a bare item.
                         item.SubItems.Clear();
                     } catch(Exception) {

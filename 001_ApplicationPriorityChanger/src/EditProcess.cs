@@ -1,4 +1,3 @@
-using NiSys;
 using System;
 using System.ComponentModel;
 using System.Drawing;

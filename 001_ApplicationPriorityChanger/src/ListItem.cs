@@ -75,7 +75,19 @@ namespace ApplicationPriorityChanger
             // here, so rows built this way hold indexes 0 to 5 only.
             this.itemx.SubItems.Add("");	//サブアイテムを追加
 
-            return (ListViewItem)(this.itemx.Clone());
+            return Copy(this.itemx);
+        }
+
+        /// <summary>
+        /// A copy of the item made from its texts, check and colour. Mono's ListViewItem.Clone
+        /// leaves the copy's subitems tied to the source item, and a list then draws them blank.
+        /// </summary>
+        public static ListViewItem Copy(ListViewItem item)
+        {
+            string[] texts = new string[item.SubItems.Count];
+            for (int i = 0; i < texts.Length; i++)
+                texts[i] = item.SubItems[i].Text;
+            return new ListViewItem(texts) { Checked = item.Checked, BackColor = item.BackColor };
         }
 
         /// <summary>

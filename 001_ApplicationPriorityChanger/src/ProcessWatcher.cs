@@ -476,7 +476,7 @@ namespace ApplicationPriorityChanger
             ushort num2;
             Process[] processesByName;
             _changedList = true;
-            lastCheckTime = new DateTime();
+            lastCheckTime = DateTime.Now.AddMilliseconds(-timerInterval);
             firstCheckWaitTime = DateTime.Now;
             while (!threadAbort)
             {

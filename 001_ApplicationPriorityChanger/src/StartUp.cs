@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using NiSysCore;
 using NiMessage;
-using ApplicationPriorityChanger.setting;
+using static ApplicationPriorityChanger.setting;
 
 namespace ApplicationPriorityChanger
 {

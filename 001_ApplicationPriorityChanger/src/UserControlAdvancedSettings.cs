@@ -222,7 +222,7 @@ namespace ApplicationPriorityChanger
         listItem.Text = "";//CheckBoxのスペースとして必要（2行目以降から）
         listItem.SubItems.Add(i.ToString());
 
-        this.CpuList.Items.Add((ListViewItem)listItem.Clone());
+        this.CpuList.Items.Add(ListItem.Copy(listItem));
 
         listItem.SubItems.Clear();
       }
@@ -402,7 +402,7 @@ namespace ApplicationPriorityChanger
       {
         // Reached when no core is checked. The warning is shown, the caller is told to stop, and
         // processorAffinitys is left unchanged.
-        NiMessage.Message.Show(owner,
+        Message.Show(owner,
           Properties.Resources.UserControlAdvancedSettings_CpuList_CheckProcessorAffinitys_ErrorMessage_Message,
           Properties.Resources.UserControlAdvancedSettings_CpuList_CheckProcessorAffinitys_ErrorMessage_Title,
           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -3,6 +3,9 @@
 namespace NiMessage
 {
     using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     public class MessageTrace
@@ -19,11 +22,32 @@ namespace NiMessage
     public static class CenterMessageBox
     {
         /// <summary>
-        /// Shows the box over its owner and returns the button pressed.
+        /// Shows the box centred over its owner and returns the button pressed; the box is moved
+        /// once it is open, from a timer that its modal loop runs.
         /// </summary>
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
-            return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton);
+            Control parent = owner as Control;
+            List<Form> openBefore = new List<Form>(Application.OpenForms.Cast<Form>());
+            using (Timer timer = new Timer { Interval = 1 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms)
+                    {
+                        if (box.Visible && !openBefore.Contains(box))
+                        {
+                            timer.Stop();
+                            Rectangle area = parent.RectangleToScreen(parent.ClientRectangle);
+                            box.Location = new Point(area.Left + (area.Width - box.Width) / 2, area.Top + (area.Height - box.Height) / 2);
+                            return;
+                        }
+                    }
+                };
+                if (parent != null && parent.Visible)
+                    timer.Start();
+                return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton);
+            }
         }
     }
 }

@@ -94,8 +94,7 @@ namespace ApplicationPriorityChanger.Tests
             string name;
             Process process = UI.StartOwnProcess(out name);
             string folder = UI.FreshSettings();
-            UI.WriteConfig(folder, "config.xml", "<processWatchTimerSecondInterval>false</processWatchTimerSecondInterval>"
-                + "<processWatchTimerInterval>200</processWatchTimerInterval>" + UI.Rule(name, "BelowNormal", "", 1));
+            UI.WriteConfig(folder, "config.xml", UI.WatchEvery200Milliseconds + UI.Rule(name, "BelowNormal", "", 1));
             Main main = UI.StartMain();
             try
             {

@@ -38,6 +38,9 @@ namespace ApplicationPriorityChanger.Tests
             return path;
         }
 
+        public const string WatchEvery200Milliseconds = "<processWatchTimerSecondInterval>false</processWatchTimerSecondInterval>"
+            + "<processWatchTimerInterval>200</processWatchTimerInterval>";
+
         public static string Rule(string name, string priority, string cores = "", int wait = 0, bool enable = true)
         {
             return "<checkProcessList><CheckProcessInfo><Enable>" + enable.ToString().ToLower() + "</Enable><Name>" + name + "</Name><Priority>" + priority

@@ -93,7 +93,7 @@ namespace ApplicationPriorityChanger
         /// <summary>
         /// Attached only while the lightweight log option is checked. It keeps roughly the last
         /// 2048 characters and cuts at a line break so that no partial line is left. For example,
-        /// with 3000 characters, the search for the next CRLF starts at index 952.
+        /// with 3000 characters, the search for the next line break starts at index 952.
         /// </summary>
         private void LogTextBox_TextChanged(object sender, EventArgs e)
         {
@@ -101,7 +101,7 @@ namespace ApplicationPriorityChanger
                 return;
             // Writing to Text raises this event again, but the shorter text falls through the
             // early return.
-            LogTextBox.Text = LogTextBox.Text.Substring(LogTextBox.Text.IndexOf("\r\n", LogTextBox.Text.Length - 2048) + 2);
+            LogTextBox.Text = LogTextBox.Text.Substring(LogTextBox.Text.IndexOf(Environment.NewLine, LogTextBox.Text.Length - 2048) + Environment.NewLine.Length);
         }
 
         /// <summary>
@@ -265,8 +265,10 @@ namespace ApplicationPriorityChanger
                 //</初期化>
 
                 //<フォーム表示状態>
+                // Hidden only once the message loop runs, since Application.Run shows the form
+                // after Load.
                 if (Config.UserSettings.hideStart)
-                    this.HideMainForm();
+                    this.BeginInvoke(new Action(this.HideMainForm));
                 else
                     this.ShowMainForm();
                 //</フォーム表示状態>
@@ -472,10 +474,14 @@ namespace ApplicationPriorityChanger
                 ProcessPrioritySetListItemCheckedEvent(true);
         }
 
+        /// <summary>
+        /// ShowInTaskbar comes first: changing it recreates the window, and the new window takes
+        /// the visibility set after it.
+        /// </summary>
         private void SetVisibleMainFormMethod(ref VisibleState state)
         {
-            this.Visible = state.visible;
             ShowInTaskbar = state.visible;
+            this.Visible = state.visible;
         }
 
         #region ボタン押下イベント

@@ -167,7 +167,7 @@ namespace ApplicationPriorityChanger {
                     //リストに設定します。
                     try {
                         processName = pArray[i].ProcessName;
-                        // One item is reused for every row. Each row is a clone of it, and its
+                        // One item is reused for every row. Each row is a copy of it, and its
                         // subitems are cleared afterwards.
                         item.Checked = false;
                         item.Text = "";

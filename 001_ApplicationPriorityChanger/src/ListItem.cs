@@ -11,7 +11,7 @@ namespace ApplicationPriorityChanger
     public class ListItem
     {
         /// <summary>
-        /// One item is reused for every row and a clone is returned, so rows handed out never share
+        /// One item is reused for every row and a copy is returned, so rows handed out never share
         /// state with later calls.
         /// </summary>
         private ListViewItem itemx = null;

@@ -216,8 +216,8 @@ namespace ApplicationPriorityChanger
       // mapping.
       for (int i = 1; i <= Environment.ProcessorCount; i++)
       {
-        // A single item is reused for every row. Each row gets its own clone, and its subitems are
-        // cleared afterwards, so each clone carries only its own number. The first column holds
+        // A single item is reused for every row. Each row gets its own copy, and its subitems are
+        // cleared afterwards, so each copy carries only its own number. The first column holds
         // the checkbox, so its text stays empty.
         listItem.Text = "";//CheckBoxのスペースとして必要（2行目以降から）
         listItem.SubItems.Add(i.ToString());

@@ -105,9 +105,8 @@ namespace ApplicationPriorityChanger.Tests
                         sortedNames.Sort((a, b) => string.Compare(a, b));
                         Assert.Equal(sortedNames, fileNames);
 
-                        MethodInfo click = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-                        click.Invoke(list, new object[] { new ColumnClickEventArgs(2) });
-                        click.Invoke(list, new object[] { new ColumnClickEventArgs(2) });
+                        UI.ClickColumn(list, 2);
+                        UI.ClickColumn(list, 2);
                         Assert.True(string.Compare(list.Items[0].SubItems[2].Text, list.Items[list.Items.Count - 1].SubItems[2].Text) > 0);
 
                         UI.Answer("OK", titles);
@@ -304,15 +303,14 @@ namespace ApplicationPriorityChanger.Tests
             try
             {
                 ShowProcessTab(main);
-                MethodInfo click = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
                 Func<int, string[]> column = c => new[] { main.ProcessPrioritySetList.Items[0].SubItems[c].Text,
                                                           main.ProcessPrioritySetList.Items[1].SubItems[c].Text,
                                                           main.ProcessPrioritySetList.Items[2].SubItems[c].Text };
-                click.Invoke(main.ProcessPrioritySetList, new object[] { new ColumnClickEventArgs(2) });
+                UI.ClickColumn(main.ProcessPrioritySetList, 2);
                 Assert.Equal(new[] { "Idle", "Normal", "High" }, column(2));
-                click.Invoke(main.ProcessPrioritySetList, new object[] { new ColumnClickEventArgs(2) });
+                UI.ClickColumn(main.ProcessPrioritySetList, 2);
                 Assert.Equal(new[] { "High", "Normal", "Idle" }, column(2));
-                click.Invoke(main.ProcessPrioritySetList, new object[] { new ColumnClickEventArgs(4) });
+                UI.ClickColumn(main.ProcessPrioritySetList, 4);
                 Assert.Equal(new[] { "9", "10", "100" }, column(4));
             }
             finally

@@ -14,14 +14,9 @@ namespace ApplicationPriorityChanger.Tests
     /// </summary>
     public class SettingsTests
     {
-        private static T Control<T>(Form form, string name)
-        {
-            return UI.Get<T>(form, name);
-        }
-
         private static void Tray(Main main, string item)
         {
-            Control<ToolStripMenuItem>(main, item).PerformClick();
+            UI.Get<ToolStripMenuItem>(main, item).PerformClick();
         }
 
         [Fact]
@@ -33,11 +28,11 @@ namespace ApplicationPriorityChanger.Tests
             {
                 UI.OnForm<SettingForm>(dialog =>
                 {
-                    Assert.Equal(30, Control<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value);
-                    Assert.True(Control<RadioButton>(dialog, "radioButtonProcessWatchTimeSec").Checked);
-                    Control<CheckBox>(dialog, "checkBoxStartForHide").Checked = true;
-                    Control<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value = 500;
-                    Control<RadioButton>(dialog, "radioButtonProcessWatchTimeMilliSec").Checked = true;
+                    Assert.Equal(30, UI.Get<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value);
+                    Assert.True(UI.Get<RadioButton>(dialog, "radioButtonProcessWatchTimeSec").Checked);
+                    UI.Get<CheckBox>(dialog, "checkBoxStartForHide").Checked = true;
+                    UI.Get<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value = 500;
+                    UI.Get<RadioButton>(dialog, "radioButtonProcessWatchTimeMilliSec").Checked = true;
                     UI.Click(dialog, "Apply");
                     UI.Click(dialog, "OK");
                 });
@@ -50,8 +45,8 @@ namespace ApplicationPriorityChanger.Tests
 
                 UI.OnForm<SettingForm>(dialog =>
                 {
-                    Assert.Equal(500, Control<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value);
-                    Control<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value = 7;
+                    Assert.Equal(500, UI.Get<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value);
+                    UI.Get<NumericUpDown>(dialog, "numericUpDownProcessWatchInterval").Value = 7;
                     UI.Click(dialog, "Cancel");
                 });
                 Tray(main, "SettingToolStripMenuItem");
@@ -88,7 +83,7 @@ namespace ApplicationPriorityChanger.Tests
                 UI.OnForm<SettingForm>(shown =>
                 {
                     typeof(SettingForm).GetField("startupRegisterPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shown, program);
-                    Control<Button>(shown, "buttonStartStartupRegister").Enabled = true;
+                    UI.Get<Button>(shown, "buttonStartStartupRegister").Enabled = true;
                     UI.Click(shown, "Startup Register...");
                     Assert.True(File.Exists(marker));
                     shown.Close();
@@ -140,7 +135,7 @@ namespace ApplicationPriorityChanger.Tests
             UI.Click(main, "Hide");
             Assert.False(main.Visible);
             typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Control<NotifyIcon>(main, "notifyIcon"), new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+                .Invoke(UI.Get<NotifyIcon>(main, "notifyIcon"), new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
             Assert.True(main.Visible);
 
             bool added = false, set = false;
@@ -159,7 +154,7 @@ namespace ApplicationPriorityChanger.Tests
         {
             UI.FreshSettings();
             Main main = UI.StartMain();
-            TextBox log = Control<TextBox>(main, "LogTextBox");
+            TextBox log = UI.Get<TextBox>(main, "LogTextBox");
             UI.Click(main, "Clear");
             Assert.Equal("", log.Text);
 
@@ -170,14 +165,14 @@ namespace ApplicationPriorityChanger.Tests
             Assert.True(DateTime.TryParse(log.Text.Substring(0, log.Text.IndexOf(" - ")), out firstLineTime));
             Assert.Contains("line 99 ", log.Text);
 
-            Control<CheckBox>(main, "DoNotErrorLogCheckBox").Checked = true;
+            UI.Get<CheckBox>(main, "DoNotErrorLogCheckBox").Checked = true;
             main.AddLog("an error line", true);
             main.AddLog("a plain line", false);
             Assert.DoesNotContain("an error line", log.Text);
             Assert.Contains("a plain line", log.Text);
 
-            Control<CheckBox>(main, "WeightSavingLogCheckBox").Checked = false;
-            Control<CheckBox>(main, "LogDisableCheckBox").Checked = true;
+            UI.Get<CheckBox>(main, "WeightSavingLogCheckBox").Checked = false;
+            UI.Get<CheckBox>(main, "LogDisableCheckBox").Checked = true;
             main.AddLog("a line while the log is off", false);
             Assert.DoesNotContain("a line while the log is off", log.Text);
             Assert.False(log.Enabled);
@@ -187,10 +182,10 @@ namespace ApplicationPriorityChanger.Tests
             main.Show();
             try
             {
-                Assert.Equal("", Control<TextBox>(main, "LogTextBox").Text);
-                Assert.True(Control<CheckBox>(main, "LogDisableCheckBox").Checked);
-                Assert.False(Control<CheckBox>(main, "WeightSavingLogCheckBox").Checked);
-                Assert.True(Control<CheckBox>(main, "DoNotErrorLogCheckBox").Checked);
+                Assert.Equal("", UI.Get<TextBox>(main, "LogTextBox").Text);
+                Assert.True(UI.Get<CheckBox>(main, "LogDisableCheckBox").Checked);
+                Assert.False(UI.Get<CheckBox>(main, "WeightSavingLogCheckBox").Checked);
+                Assert.True(UI.Get<CheckBox>(main, "DoNotErrorLogCheckBox").Checked);
             }
             finally
             {
@@ -204,14 +199,14 @@ namespace ApplicationPriorityChanger.Tests
             string folder = UI.FreshSettings();
             string config = UI.WriteConfig(folder, "config.xml", "<autoSave>false</autoSave>");
             Main main = UI.StartMain();
-            Control<CheckBox>(main, "DoNotErrorLogCheckBox").Checked = true;
+            UI.Get<CheckBox>(main, "DoNotErrorLogCheckBox").Checked = true;
             Assert.DoesNotContain("<doNotErrorLog>true</doNotErrorLog>", File.ReadAllText(config));
             UI.Click(main, "Exit");
             Assert.True(main.IsDisposed);
             Assert.Contains("<doNotErrorLog>true</doNotErrorLog>", File.ReadAllText(config));
 
             main = UI.StartMain();
-            Control<CheckBox>(main, "DoNotErrorLogCheckBox").Checked = false;
+            UI.Get<CheckBox>(main, "DoNotErrorLogCheckBox").Checked = false;
             File.Delete(config);
             Directory.CreateDirectory(config);
             List<string> titles = new List<string>();

@@ -131,6 +131,14 @@ namespace ApplicationPriorityChanger.Tests
             button.PerformClick();
         }
 
+        /// <summary>
+        /// Clicks a column header: the list raises ColumnClick as it does for a mouse click.
+        /// </summary>
+        public static void ClickColumn(ListView list, int column)
+        {
+            typeof(ListView).GetMethod("OnColumnClick", Any).Invoke(list, new object[] { new ColumnClickEventArgs(column) });
+        }
+
         private static Button Find(Control parent, string text)
         {
             foreach (Control control in parent.Controls)

@@ -853,6 +853,7 @@ namespace ApplicationPriorityChanger
 
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
         {
+            notifyIcon.Visible = false;
             RemoveEventHandle();
         }
 

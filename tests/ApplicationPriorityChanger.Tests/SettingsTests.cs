@@ -203,6 +203,7 @@ namespace ApplicationPriorityChanger.Tests
             Assert.DoesNotContain("<doNotErrorLog>true</doNotErrorLog>", File.ReadAllText(config));
             UI.Click(main, "Exit");
             Assert.True(main.IsDisposed);
+            Assert.False(UI.Get<NotifyIcon>(main, "notifyIcon").Visible);
             Assert.Contains("<doNotErrorLog>true</doNotErrorLog>", File.ReadAllText(config));
 
             main = UI.StartMain();

@@ -505,10 +505,11 @@ namespace ApplicationPriorityChanger
                                     Thread.Sleep(num);
                                     num = 0;
                                 }
-                                // Pending waits are checked at most about once per second.
-                                if ((DateTime.Now - firstCheckWaitTime).TotalSeconds >= 1d)
-                                    ProcessChangeWait(ref checkProcessList);
                             }
+                            // Pending waits are checked in every slice, not only when a scan is
+                            // due, once a second has passed since the earliest of them.
+                            if ((DateTime.Now - firstCheckWaitTime).TotalSeconds >= 1d)
+                                ProcessChangeWait(ref checkProcessList);
                         }
                         else if (num > 250)
                         {

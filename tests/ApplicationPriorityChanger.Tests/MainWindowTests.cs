@@ -94,7 +94,9 @@ namespace ApplicationPriorityChanger.Tests
             string name;
             Process process = UI.StartOwnProcess(out name);
             string folder = UI.FreshSettings();
-            UI.WriteConfig(folder, "config.xml", UI.WatchEvery200Milliseconds + UI.Rule(name, "BelowNormal", "", 1));
+            // The wait is far shorter than the interval, so the change must come when the wait is
+            // over, long before the next scan.
+            UI.WriteConfig(folder, "config.xml", "<processWatchTimerInterval>60</processWatchTimerInterval>" + UI.Rule(name, "BelowNormal", "", 1));
             Main main = UI.StartMain();
             try
             {

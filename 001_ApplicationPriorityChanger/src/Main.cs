@@ -352,7 +352,8 @@ namespace ApplicationPriorityChanger
             if (listHandling || listChanged)
             {
                 // Waits up to 600 × 5 ms, about 3 seconds, for the watcher to go idle. A manual
-                // save gives up with a warning; an auto-save carries on regardless.
+                // save gives up with a warning and lets the watcher go on; an auto-save carries on
+                // regardless.
                 processWatcher.Stop = true;
                 int i = 0;
                 while (!processWatcher.ThreadWait && i < 600)
@@ -363,6 +364,7 @@ namespace ApplicationPriorityChanger
                 if (autoSave == false && i == 600)
                 {
                     savingFlag = false;
+                    processWatcher.Stop = listHandling;
                     Message.Show(this, this.Visible, Properties.Resources.Main_XmlSave_Exception_Message, Properties.Resources.Main_XmlSave_Exception_Title, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     return false;
                 }

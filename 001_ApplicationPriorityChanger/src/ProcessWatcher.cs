@@ -221,21 +221,24 @@ namespace ApplicationPriorityChanger
                         p.ProcessorAffinity = checkProcessInfo.AffinitySum;
                         string str = "";
                         // The log shows "All" for the full mask, otherwise the core text from the
-                        // matching list row.
+                        // matching list row, read on the UI thread.
                         if ((IntPtr)ProcessorInfo.MaxProcessorAffinityNumber == checkProcessInfo.AffinitySum)
                         {
                             str = "All";
                         }
                         else
                         {
-                            foreach (ListViewItem item in mainForm.ProcessPrioritySetList.CheckedItems)
+                            mainForm.Invoke(new Action(() =>
                             {
-                                if (item.SubItems[1].Text == checkProcessInfo.Name)
+                                foreach (ListViewItem item in mainForm.ProcessPrioritySetList.CheckedItems)
                                 {
-                                    str = item.SubItems[3].Text;
-                                    break;
+                                    if (item.SubItems[1].Text == checkProcessInfo.Name)
+                                    {
+                                        str = item.SubItems[3].Text;
+                                        break;
+                                    }
                                 }
-                            }
+                            }));
                         }
                         mainForm.AddLog(string.Format(Resources.ProcessWatcher_SetProcessorAffinity_Log_Message, checkProcessInfo.Name, str, p.Id), false);
                     }

@@ -51,9 +51,9 @@ namespace ApplicationPriorityChanger
                 foreach (string str in strArray)
                 {
                     int num2;
-                    // Entries that do not parse are skipped; if none parse the result is zero,
-                    // which callers treat as "no affinity rule".
-                    if (int.TryParse(str, out num2))
+                    // Entries that do not parse, or are below core 1, are skipped; if none is left
+                    // the result is zero, which callers treat as "no affinity rule".
+                    if (int.TryParse(str, out num2) && num2 > 0)
                         num |= 1L << (num2 - 1);
                 }
                 try

@@ -78,23 +78,23 @@ namespace ApplicationPriorityChanger
         /// </summary>
         private void AddErrorProcess(CheckProcessInfo checkProcessInfo, int pID)
         {
-            bool flag = false;
+            bool recorded = false;
             if (checkProcessInfo.ErrorProcessIDs == null)
             {
                 checkProcessInfo.ErrorProcessIDs = new List<int>(1);
             }
             else
             {
-                foreach (int num in checkProcessInfo.ErrorProcessIDs)
+                foreach (int errorProcessID in checkProcessInfo.ErrorProcessIDs)
                 {
-                    if (pID == num)
+                    if (pID == errorProcessID)
                     {
-                        flag = true;
+                        recorded = true;
                         break;
                     }
                 }
             }
-            if (!flag)
+            if (!recorded)
             {
                 checkProcessInfo.ErrorProcessIDs.Add(pID);
             }
@@ -129,12 +129,12 @@ namespace ApplicationPriorityChanger
             {
                 foreach (ListViewItem item in mainForm.ProcessPrioritySetList.CheckedItems)
                 {
-                    if (item.SubItems[1].Text == pName)
+                    if (item.SubItems[(int)ListItem.ProcessPriorityListIndex.ProcessName].Text == pName)
                     {
-                        ushort num = 0;
-                        ushort.TryParse(item.SubItems[5].Text, out num);
-                        num = (ushort)(num + addCount);
-                        item.SubItems[5].Text = num.ToString();
+                        ushort count = 0;
+                        ushort.TryParse(item.SubItems[(int)ListItem.ProcessPriorityListIndex.ChangedCount].Text, out count);
+                        count = (ushort)(count + addCount);
+                        item.SubItems[(int)ListItem.ProcessPriorityListIndex.ChangedCount].Text = count.ToString();
                         break;
                     }
                 }
@@ -158,20 +158,20 @@ namespace ApplicationPriorityChanger
 
             if (pId > -1)
                 AddErrorProcess(checkProcessInfo, pId);
-            string str;
+            string log;
             if ((exc != null) && !string.IsNullOrEmpty(exc.Message))
             {
                 if (pId > -1)
-                    str = string.Format(Resources.ProcessWatcher_ErrorTrace_IdExists, checkProcessInfo.Name, errorMessage, pId.ToString(), exc.Message);
+                    log = string.Format(Resources.ProcessWatcher_ErrorTrace_IdExists, checkProcessInfo.Name, errorMessage, pId.ToString(), exc.Message);
                 else
-                    str = string.Format(Resources.ProcessWatcher_ErrorTrace_IdNotExists, checkProcessInfo.Name, errorMessage, exc.Message);
+                    log = string.Format(Resources.ProcessWatcher_ErrorTrace_IdNotExists, checkProcessInfo.Name, errorMessage, exc.Message);
             }
             else
             {
-                str = string.Format(Resources.ProcessWatcher_ErrorTrace_ErrorMessageNotExists, checkProcessInfo.Name, errorMessage);
+                log = string.Format(Resources.ProcessWatcher_ErrorTrace_ErrorMessageNotExists, checkProcessInfo.Name, errorMessage);
             }
-            if (!string.IsNullOrEmpty(str))
-                mainForm.AddLog(str, true);
+            if (!string.IsNullOrEmpty(log))
+                mainForm.AddLog(log, true);
         }
 
         private int TryGetProcessID(Process p)
@@ -219,12 +219,12 @@ namespace ApplicationPriorityChanger
                     if (p.ProcessorAffinity != checkProcessInfo.AffinitySum)
                     {
                         p.ProcessorAffinity = checkProcessInfo.AffinitySum;
-                        string str = "";
+                        string affinityText = "";
                         // The log shows "All" for the full mask, otherwise the core text from the
                         // matching list row, read on the UI thread.
-                        if ((IntPtr)ProcessorInfo.MaxProcessorAffinityNumber == checkProcessInfo.AffinitySum)
+                        if (ProcessorInfo.MaxProcessorAffinityNumber == checkProcessInfo.AffinitySum)
                         {
-                            str = "All";
+                            affinityText = "All";
                         }
                         else
                         {
@@ -232,24 +232,24 @@ namespace ApplicationPriorityChanger
                             {
                                 foreach (ListViewItem item in mainForm.ProcessPrioritySetList.CheckedItems)
                                 {
-                                    if (item.SubItems[1].Text == checkProcessInfo.Name)
+                                    if (item.SubItems[(int)ListItem.ProcessPriorityListIndex.ProcessName].Text == checkProcessInfo.Name)
                                     {
-                                        str = item.SubItems[3].Text;
+                                        affinityText = item.SubItems[(int)ListItem.ProcessPriorityListIndex.ProcessAffinity].Text;
                                         break;
                                     }
                                 }
                             }));
                         }
-                        mainForm.AddLog(string.Format(Resources.ProcessWatcher_SetProcessorAffinity_Log_Message, checkProcessInfo.Name, str, p.Id), false);
+                        mainForm.AddLog(string.Format(Resources.ProcessWatcher_SetProcessorAffinity_Log_Message, checkProcessInfo.Name, affinityText, p.Id), false);
                     }
                     // True even when the affinity already matched, unlike the priority setter.
                     return true;
                 }
                 ErrorTrace(checkProcessInfo, new Exception(Resources.ProcessWatcher_SetProcessorAffinity_Log_CoreLength_Error_Message), this.TryGetProcessID(p), Resources.ProcessWatcher_SetProcessorAffinity_Log_Error_Message);
             }
-            catch (Exception exc2)
+            catch (Exception exc)
             {
-                ErrorTrace(checkProcessInfo, exc2, this.TryGetProcessID(p), Resources.ProcessWatcher_SetProcessorAffinity_Log_Error_Message);
+                ErrorTrace(checkProcessInfo, exc, this.TryGetProcessID(p), Resources.ProcessWatcher_SetProcessorAffinity_Log_Error_Message);
             }
             return false;
         }
@@ -278,13 +278,13 @@ namespace ApplicationPriorityChanger
                 {
                     try
                     {
-                        ushort num2 = 0;
-                        if (!string.IsNullOrEmpty(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[5].Text))
-                            ushort.TryParse(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[5].Text, out num2);
-                        checkProcessInfoArray[i] = new CheckProcessInfo(ProcessorInfo.GetProcessorAffinitySum(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[3].Text), PriorityInfo.StrToPriorityClass(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[2].Text))
+                        ushort changedCount = 0;
+                        if (!string.IsNullOrEmpty(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[(int)ListItem.ProcessPriorityListIndex.ChangedCount].Text))
+                            ushort.TryParse(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[(int)ListItem.ProcessPriorityListIndex.ChangedCount].Text, out changedCount);
+                        checkProcessInfoArray[i] = new CheckProcessInfo(ProcessorInfo.GetProcessorAffinitySum(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[(int)ListItem.ProcessPriorityListIndex.ProcessAffinity].Text), PriorityInfo.StrToPriorityClass(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[(int)ListItem.ProcessPriorityListIndex.ProcessPriority].Text))
                         {
-                            Name = mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[1].Text,
-                            WaitTime = ushort.Parse(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[4].Text)
+                            Name = mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[(int)ListItem.ProcessPriorityListIndex.ProcessName].Text,
+                            WaitTime = ushort.Parse(mainForm.ProcessPrioritySetList.CheckedItems[i].SubItems[(int)ListItem.ProcessPriorityListIndex.WaitTime].Text)
                         };
                     }
                     catch { }
@@ -332,21 +332,21 @@ namespace ApplicationPriorityChanger
                     return 0;
                 }
 
-                bool flag = false;
-                bool flag2 = false;
+                bool priorityDiffers = false;
+                bool affinityDiffers = false;
                 try
                 {
                     if (p.PriorityClass != checkProcessInfo.Priority)
-                        flag = true;
+                        priorityDiffers = true;
                 }
                 catch { }
                 try
                 {
                     if ((checkProcessInfo.AffinitySum != IntPtr.Zero) && (p.ProcessorAffinity != checkProcessInfo.AffinitySum))
-                        flag2 = true;
+                        affinityDiffers = true;
                 }
                 catch { }
-                if (flag | flag2)
+                if (priorityDiffers | affinityDiffers)
                 {
                     // With a delay, the first sighting only queues the process; the change happens
                     // later with waitOk set, and a process already queued is not queued twice.
@@ -381,18 +381,18 @@ namespace ApplicationPriorityChanger
                         return 0;
                     }
 
-                    bool b = false;
-                    if (flag)
+                    bool changed = false;
+                    if (priorityDiffers)
                     {
                         if (SetProcessPriority(checkProcessInfo, p))
-                            b = true;
+                            changed = true;
                     }
-                    if (flag2)
+                    if (affinityDiffers)
                     {
                         if (SetProcessorAffinity(checkProcessInfo, p))
-                            b = true;
+                            changed = true;
                     }
-                    if (b)
+                    if (changed)
                     {
                         return 1;
                     }
@@ -407,8 +407,8 @@ namespace ApplicationPriorityChanger
         /// </summary>
         private void ProcessChangeWait(ref CheckProcessInfo[] checkProcessList)
         {
-            bool flag = false;
-            DateTime dt = DateTime.Now;
+            bool waiting = false;
+            DateTime earliestCheckTime = DateTime.Now;
             foreach (CheckProcessInfo info in checkProcessList)
             {
                 if (_stop)
@@ -422,7 +422,7 @@ namespace ApplicationPriorityChanger
                     {
                         if (info.WaitList[i] != null)
                         {
-                            ushort num2 = 0;
+                            ushort changedCount = 0;
                             if ((DateTime.Now - info.WaitList[i].CheckTime).TotalSeconds >= info.WaitTime)
                             {
                                 try
@@ -432,7 +432,7 @@ namespace ApplicationPriorityChanger
                                         // Comparing the name guards against the ID having been
                                         // reused by another program.
                                         if ((process != null) && (process.ProcessName == info.Name))
-                                            num2 = (ushort)(num2 + ChangeProcess(info, process, true));
+                                            changedCount = (ushort)(changedCount + ChangeProcess(info, process, true));
                                     }
                                 }
                                 catch (ArgumentException)
@@ -447,12 +447,12 @@ namespace ApplicationPriorityChanger
                             }
                             else
                             {
-                                if (dt > info.WaitList[i].CheckTime)
-                                    dt = info.WaitList[i].CheckTime;
-                                flag = true;
+                                if (earliestCheckTime > info.WaitList[i].CheckTime)
+                                    earliestCheckTime = info.WaitList[i].CheckTime;
+                                waiting = true;
                             }
-                            if ((num2 > 0) && !_stop)
-                                SetCount(info, num2);
+                            if ((changedCount > 0) && !_stop)
+                                SetCount(info, changedCount);
                         }
                         else
                         {
@@ -462,10 +462,10 @@ namespace ApplicationPriorityChanger
                     }
                 }
             }
-            if (!flag)
+            if (!waiting)
                 waitProcessExists = false;
             else
-                firstCheckWaitTime = dt;
+                firstCheckWaitTime = earliestCheckTime;
         }
 
         /// <summary>
@@ -475,8 +475,8 @@ namespace ApplicationPriorityChanger
         private void ProcessWatchThreadMethod()
         {
             CheckProcessInfo[] checkProcessList = null;
-            int num;
-            ushort num2;
+            int remaining;
+            ushort changedCount;
             Process[] processesByName;
             _changedList = true;
             lastCheckTime = DateTime.Now.AddMilliseconds(-timerInterval);
@@ -494,19 +494,19 @@ namespace ApplicationPriorityChanger
                     _threadWait = false;
                     while (!_stop)
                     {
-                        num = timerInterval - (int)(DateTime.Now - lastCheckTime).TotalMilliseconds;
+                        remaining = timerInterval - (int)(DateTime.Now - lastCheckTime).TotalMilliseconds;
                         if (waitProcessExists)
                         {
-                            if (num > 250)
+                            if (remaining > 250)
                             {
                                 Thread.Sleep(250);
                             }
                             else
                             {
-                                if (num > 0)
+                                if (remaining > 0)
                                 {
-                                    Thread.Sleep(num);
-                                    num = 0;
+                                    Thread.Sleep(remaining);
+                                    remaining = 0;
                                 }
                             }
                             // Pending waits are checked in every slice, not only when a scan is
@@ -514,18 +514,18 @@ namespace ApplicationPriorityChanger
                             if ((DateTime.Now - firstCheckWaitTime).TotalSeconds >= 1d)
                                 ProcessChangeWait(ref checkProcessList);
                         }
-                        else if (num > 250)
+                        else if (remaining > 250)
                         {
                             Thread.Sleep(250);
                         }
-                        else if (num > 0)
+                        else if (remaining > 0)
                         {
-                            Thread.Sleep(num);
-                            num = 0;
+                            Thread.Sleep(remaining);
+                            remaining = 0;
                         }
                         if (_stop)
                             break;
-                        if (num <= 0)
+                        if (remaining <= 0)
                         {
                             // The rule snapshot is rebuilt only when the list was flagged as
                             // changed, which is also set on thread start.
@@ -583,12 +583,12 @@ namespace ApplicationPriorityChanger
                                     }
                                     else
                                     {
-                                        num2 = 0;
+                                        changedCount = 0;
                                         foreach (Process p in processesByName)
                                         {
                                             try
                                             {
-                                                num2 = (ushort)(num2 + ChangeProcess(checkProcessInfo, p, false));
+                                                changedCount = (ushort)(changedCount + ChangeProcess(checkProcessInfo, p, false));
                                             }
                                             catch
                                             {
@@ -607,8 +607,8 @@ namespace ApplicationPriorityChanger
                                         }
                                         if (_stop)
                                             break;
-                                        if (num2 > 0)
-                                            SetCount(checkProcessInfo, num2);
+                                        if (changedCount > 0)
+                                            SetCount(checkProcessInfo, changedCount);
                                     }
                                 }
                             }

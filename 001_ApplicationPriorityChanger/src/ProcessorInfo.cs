@@ -16,14 +16,14 @@ namespace ApplicationPriorityChanger
             {
                 if (_maxProcessorAffinityNumber == IntPtr.Zero)
                 {
-                    long num = 0L;
+                    long mask = 0L;
                     // Shifting a long keeps counts up to 63 valid; 64 or more would wrap the shift
                     // amount.
                     for (int i = 0; i < Environment.ProcessorCount; i++)
-                        num |= 1L << i;
+                        mask |= 1L << i;
                     try
                     {
-                        _maxProcessorAffinityNumber = (IntPtr)num;
+                        _maxProcessorAffinityNumber = (IntPtr)mask;
                     }
                     catch { }
                 }
@@ -46,19 +46,19 @@ namespace ApplicationPriorityChanger
             }
             else
             {
-                string[] strArray = processorAffinityStr.Split(new char[] { ',' });
-                long num = 0L;
-                foreach (string str in strArray)
+                string[] coreTexts = processorAffinityStr.Split(new char[] { ',' });
+                long mask = 0L;
+                foreach (string coreText in coreTexts)
                 {
-                    int num2;
+                    int core;
                     // Entries that do not parse, or are below core 1, are skipped; if none is left
                     // the result is zero, which callers treat as "no affinity rule".
-                    if (int.TryParse(str, out num2) && num2 > 0)
-                        num |= 1L << (num2 - 1);
+                    if (int.TryParse(coreText, out core) && core > 0)
+                        mask |= 1L << (core - 1);
                 }
                 try
                 {
-                    result = (IntPtr)num;
+                    result = (IntPtr)mask;
                 }
                 catch { }
             }

@@ -39,9 +39,9 @@ namespace ApplicationPriorityChanger {
             this.Icon = (System.Drawing.Icon)Properties.Resources.icon.Clone();
         }
 
-        //===================================================및
+        //===================================================
         // フォームイベントデリゲードメソッド
-        //===================================================및
+        //===================================================
         /// <summary>
         /// フォームロードイベントです。
         /// </summary>
@@ -102,9 +102,9 @@ namespace ApplicationPriorityChanger {
             }
         }
 
-        //============================================및
+        //============================================
         // BackgroudWorkerイベントデリゲードメソッド
-        //============================================및
+        //============================================
         /// <summary>
         /// 別スレッドで起動・実行する処理です。
         /// </summary>
@@ -216,9 +216,9 @@ namespace ApplicationPriorityChanger {
             this.panel.Visible = false;
         }
 
-        //===================================================및
+        //===================================================
         // フォーム終了イベントデリゲードメソッド
-        //===================================================및
+        //===================================================
         private void ActiveAllProcessListShowForm_FormClosing(object sender, FormClosingEventArgs e) {
             if(this.listViewItemSorter != null) {
                 this.listViewItemSorter = null;
@@ -233,18 +233,18 @@ namespace ApplicationPriorityChanger {
 #pragma warning restore 0219
         }
 
-        //===================================================및
+        //===================================================
         // ヘルプボタンメソッド
-        //===================================================및
+        //===================================================
         private void buttonHelp_Click(object sender, EventArgs e) {
             Message.Show(this, Properties.Resources.ActiveAllProcessListShowForm_buttonHelp_Click_MessageBox_Message,
                                Properties.Resources.ActiveAllProcessListShowForm_buttonHelp_Click_MessageBoxTitle,
                                MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
-        //===================================================및
+        //===================================================
         // ProcessPrioritySetListイベントデリゲードメソッド
-        //===================================================및
+        //===================================================
         /// <summary>
         /// クリックで並び替えイベントです。
         /// </summary>
@@ -252,9 +252,9 @@ namespace ApplicationPriorityChanger {
             this.ProcessPrioritySetList_Sort(e.Column);
         }
 
-        //===================================================및
+        //===================================================
         // サブメソッド
-        //===================================================및
+        //===================================================
         //---------------------------------------------------
         // プロセスリストの並び替え
         //---------------------------------------------------

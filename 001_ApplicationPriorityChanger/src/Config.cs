@@ -8,9 +8,9 @@ namespace ApplicationPriorityChanger {
         private const string CONFIG_FILE_NAME = "config.xml";
         private const string CONFIG_BACKUP_NAME = "config_backup.xml";
 
-        //===================================================및
+        //===================================================
         // プロパティメソッド
-        //===================================================및
+        //===================================================
         public static string ApplicationDataPath { get; set; }
         /// <summary>
         /// Plain concatenation, so ApplicationDataPath must end with a separator. For example,

@@ -23,7 +23,7 @@ namespace ApplicationPriorityChanger
         private int _processWatchTimerInterval;
 
         private string[][] _checkProcess;
-        private List<CheckProcessInfo> _checkProessList;
+        private List<CheckProcessInfo> _checkProcessList;
 
         [NonSerialized]
         private static setting _instance;
@@ -77,8 +77,8 @@ namespace ApplicationPriorityChanger
 
         public List<CheckProcessInfo> checkProcessList
         {
-            get { return _checkProessList; }
-            set { _checkProessList = value; }
+            get { return _checkProcessList; }
+            set { _checkProcessList = value; }
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace ApplicationPriorityChanger
             // Three empty rows so code that reads the array by index finds an entry even with no
             // saved rules.
             this._checkProcess = new string[][] { new string[0], new string[0], new string[0] };
-            this._checkProessList = new List<CheckProcessInfo>();
+            this._checkProcessList = new List<CheckProcessInfo>();
         }
 
         /// <summary>
@@ -130,11 +130,11 @@ namespace ApplicationPriorityChanger
         /// The instance is cleared first, so if reading fails the next Instance access yields
         /// defaults rather than old settings.
         /// </summary>
-        public static void LoadFromXmlFile(string directory)
+        public static void LoadFromXmlFile(string path)
         {
             _instance = null;
 
-            using (FileStream fs = new FileStream(directory, FileMode.Open, FileAccess.Read))
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(setting));
                 _instance = (setting)serializer.Deserialize(fs);
@@ -144,9 +144,9 @@ namespace ApplicationPriorityChanger
         /// <summary>
         /// FileMode.Create truncates an existing file; a null instance writes no settings object.
         /// </summary>
-        public static void SaveToXmlFile(string directory)
+        public static void SaveToXmlFile(string path)
         {
-            using (FileStream fs = new FileStream(directory, FileMode.Create, FileAccess.Write))
+            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(setting));
                 serializer.Serialize(fs, _instance);

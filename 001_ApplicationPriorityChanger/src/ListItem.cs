@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -14,7 +13,7 @@ namespace ApplicationPriorityChanger
         /// One item is reused for every row and a copy is returned, so rows handed out never share
         /// state with later calls.
         /// </summary>
-        private ListViewItem itemx = null;
+        private ListViewItem item = null;
 
         /// <summary>
         /// ListViewItemのサブアイテム番号
@@ -63,19 +62,19 @@ namespace ApplicationPriorityChanger
         {
             // Clearing subitems also removes the item's own text slot, so the empty text below
             // recreates index 0 for the Check column.
-            this.itemx.SubItems.Clear();	//サブアイテムをクリア
-            this.itemx.Checked = check;	    //チェックボックスを設定
-            this.itemx.Text = "";	        //テキストを設定
+            this.item.SubItems.Clear();	//サブアイテムをクリア
+            this.item.Checked = check;	    //チェックボックスを設定
+            this.item.Text = "";	        //テキストを設定
 
-            this.itemx.SubItems.Add(pName);	//サブアイテムを追加
-            this.itemx.SubItems.Add(PriorityInfo.PriorityClassToStr( pPriority));	//サブアイテムを追加
-            this.itemx.SubItems.Add(pAffinitys);	//サブアイテムを追加
-            this.itemx.SubItems.Add(waitTime.ToString());	//サブアイテムを追加
+            this.item.SubItems.Add(pName);	//サブアイテムを追加
+            this.item.SubItems.Add(PriorityInfo.PriorityClassToStr( pPriority));	//サブアイテムを追加
+            this.item.SubItems.Add(pAffinitys);	//サブアイテムを追加
+            this.item.SubItems.Add(waitTime.ToString());	//サブアイテムを追加
             // Placeholder for the change count column; FilePath and FileName slots are not added
             // here, so rows built this way hold indexes 0 to 5 only.
-            this.itemx.SubItems.Add("");	//サブアイテムを追加
+            this.item.SubItems.Add("");	//サブアイテムを追加
 
-            return Copy(this.itemx);
+            return Copy(this.item);
         }
 
         /// <summary>
@@ -95,7 +94,7 @@ namespace ApplicationPriorityChanger
         /// </summary>
         public ListItem()
         {
-            this.itemx = new ListViewItem();
+            this.item = new ListViewItem();
         }
     }
 }

@@ -66,19 +66,19 @@ namespace ApplicationPriorityChanger
             else
             {
                 //コンマで文字列分割し配列に格納
-                string[] arrayAffinityList = this.ProcessorAffinitys.Split(Convert.ToChar(","));
-                int checkList = 0;
+                string[] arrayAffinityList = this.ProcessorAffinitys.Split(',');
+                int coreIndex = 0;
                 // Entries that fail to parse are skipped, so a malformed list loads as a partial
                 // selection rather than an error.
                 for (int iterator = 0; iterator < arrayAffinityList.Length; iterator++)
                 {
                     //intに変換
-                    if (Int32.TryParse(arrayAffinityList[iterator], out checkList))
+                    if (Int32.TryParse(arrayAffinityList[iterator], out coreIndex))
                     {
                         //checkbox用のキーに変換(1オリジン→0オリジン)
-                        checkList--;
+                        coreIndex--;
                         //checkboxキーにマッチしているアイテムのチェックボックスをON
-                        this.userControlAdvancedSettings.CpuList_ItemCheck(checkList, true);
+                        this.userControlAdvancedSettings.CpuList_ItemCheck(coreIndex, true);
                     }
                 }
                 // Values in the list are 1-based core numbers, while the checkbox keys are
@@ -87,7 +87,7 @@ namespace ApplicationPriorityChanger
             }
 
             //数値をNumUpDownに設定
-            this.userControlAdvancedSettings.NumericUpDownWaitTime.Value = (decimal)this.WaitTime;
+            this.userControlAdvancedSettings.NumericUpDownWaitTime.Value = this.WaitTime;
         }
 
         private void checkBoxEditProcessName_CheckedChanged(object sender, EventArgs e)
@@ -107,18 +107,18 @@ namespace ApplicationPriorityChanger
             //変更後の設定を読み込み格納
             this.ProcessName = this.textBoxProcessName.Text;
             this.ProcessPriority = this.userControlAdvancedSettings.PriorityComboBox_GetSelectText() ;
-            string displayMessage = null;
-            // On success displayMessage carries the comma-separated core list to store; on failure
+            string processAffinity = null;
+            // On success processAffinity carries the comma-separated core list to store; on failure
             // the dialog stays open and the properties set above are already overwritten.
-            if (this.userControlAdvancedSettings.CpuList_CheckProcessorAffinitys(this, ref displayMessage))
+            if (this.userControlAdvancedSettings.CpuList_CheckProcessorAffinitys(this, ref processAffinity))
             {
-                this.ProcessorAffinitys = displayMessage;
+                this.ProcessorAffinitys = processAffinity;
             }
             else
             {
                 return;
             }
-            displayMessage = null;
+            processAffinity = null;
             this.WaitTime = (int)this.userControlAdvancedSettings.NumericUpDownWaitTime.Value;
             // Set last, after every value is read, so a caller that sees true gets a complete set
             // of values.

@@ -143,11 +143,11 @@ namespace ApplicationPriorityChanger
                     //nullまたは空文字だったらコンマで分割しない
                     if (!string.IsNullOrEmpty(listItemX.SubItems[_column].Text))
                     {
-                        affinityX = listItemX.SubItems[_column].Text.Split(Convert.ToChar(","));
+                        affinityX = listItemX.SubItems[_column].Text.Split(',');
                     }
                     if (!string.IsNullOrEmpty(listItemY.SubItems[_column].Text))
                     {
-                        affinityY = listItemY.SubItems[_column].Text.Split(Convert.ToChar(","));
+                        affinityY = listItemY.SubItems[_column].Text.Split(',');
                     }
 
                     //両方ともにアフィニティを指定してなければ

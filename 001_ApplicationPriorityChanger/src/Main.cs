@@ -125,8 +125,8 @@ namespace ApplicationPriorityChanger
             // Points to a per-user folder under roaming AppData and ends with a separator so that
             // file names can be appended directly.
             Config.ApplicationDataPath = string.Concat(beginingApplicationDataPathArray);
-            StartUp s = new StartUp();
-            StartUp.ResultState resultState = s.Boot();
+            StartUp startUp = new StartUp();
+            StartUp.ResultState resultState = startUp.Boot();
             //</起動作業>
             if (resultState == StartUp.ResultState.Exit)
             {
@@ -147,7 +147,7 @@ namespace ApplicationPriorityChanger
                 {
                     // When the backup was loaded, it is copied over the main file to repair it.
                     // Failures in either copy are ignored here.
-                    switch (s.LoadConfigState)
+                    switch (startUp.LoadConfigState)
                     {
                         case StartUp.LoadedConfigFile.Main:
                             //バックアップファイルが存在しない場合に作成
@@ -186,7 +186,7 @@ namespace ApplicationPriorityChanger
                 long overProcessorAffinityNumber = -1;
                 // overProcessorAffinityNumber is the largest affinity mask requested by the loaded
                 // entries. It stays -1 when none was requested.
-                s.CreateListItem(out ProcessPriorityListViewItemArray, out errorProcessInfoList, out exception, out overProcessorAffinityNumber);
+                startUp.CreateListItem(out ProcessPriorityListViewItemArray, out errorProcessInfoList, out exception, out overProcessorAffinityNumber);
                 //</ListViewへ追加>
 
                 if (ProcessPriorityListViewItemArray == null || ProcessPriorityListViewItemArray.Count == 0)
@@ -253,7 +253,7 @@ namespace ApplicationPriorityChanger
                 ProcessPriorityListViewItemArray = null;
                 exception = null;
                 errorProcessInfoList = null;
-                s = null;
+                startUp = null;
 
                 listViewLastItemSortOrder = SortOrder.None;
 

@@ -127,29 +127,29 @@ namespace ApplicationPriorityChanger
             if(Config.UserSettings.checkProcessList == null || Config.UserSettings.checkProcessList.Count == 0) {
                 // The loop stops at the shortest of the three required arrays, so extra entries in
                 // a longer array are dropped.
-                for(int i = 0; i < Config.UserSettings.checkProcess[1].Length
-                    && i < Config.UserSettings.checkProcess[2].Length
-                    && i < Config.UserSettings.checkProcess[0].Length; i++) {
+                for(int i = 0; i < Config.UserSettings.checkProcess[(int)SettingCheckProcess.ProcessName].Length
+                    && i < Config.UserSettings.checkProcess[(int)SettingCheckProcess.Priority].Length
+                    && i < Config.UserSettings.checkProcess[(int)SettingCheckProcess.Enable].Length; i++) {
                     string processorAffinity = "";
-                    if(Config.UserSettings.checkProcess.Length > 3) {
-                        processorAffinity = Config.UserSettings.checkProcess[3][i];
+                    if(Config.UserSettings.checkProcess.Length > (int)SettingCheckProcess.ProcessorAffinity) {
+                        processorAffinity = Config.UserSettings.checkProcess[(int)SettingCheckProcess.ProcessorAffinity][i];
                     }
                     // bool.Parse throws on anything other than "True" or "False", which aborts the
                     // conversion.
-                    bool isEnableFlag = bool.Parse(Config.UserSettings.checkProcess[0][i]);
+                    bool isEnableFlag = bool.Parse(Config.UserSettings.checkProcess[(int)SettingCheckProcess.Enable][i]);
 
                     Config.UserSettings.checkProcessList.Add(
                         new CheckProcessInfo() {
                             Enable = isEnableFlag,
-                            Name = Config.UserSettings.checkProcess[1][i],
-                            Priority = PriorityInfo.StrToPriorityClass(Config.UserSettings.checkProcess[2][i]),
+                            Name = Config.UserSettings.checkProcess[(int)SettingCheckProcess.ProcessName][i],
+                            Priority = PriorityInfo.StrToPriorityClass(Config.UserSettings.checkProcess[(int)SettingCheckProcess.Priority][i]),
                             ProcessorAffinity = processorAffinity
                         });
                 }
                 // The old arrays are cleared so the conversion cannot run again on later loads.
-                Config.UserSettings.checkProcess[1] = null;
-                Config.UserSettings.checkProcess[2] = null;
-                Config.UserSettings.checkProcess[0] = null;
+                Config.UserSettings.checkProcess[(int)SettingCheckProcess.ProcessName] = null;
+                Config.UserSettings.checkProcess[(int)SettingCheckProcess.Priority] = null;
+                Config.UserSettings.checkProcess[(int)SettingCheckProcess.Enable] = null;
                 Config.UserSettings.checkProcess = null;
             }
         }
